@@ -73,6 +73,7 @@ namespace UnityEngine
             pending = null;
             Scenes[scene].build();
             Wake(objects);
+            foreach (var b in Live(objects)) Begin(b);
         }
 
         internal static void Later(Object owner, float delay, float rate, Action act) => timers.Add((owner, Now + delay, rate, act));
@@ -95,16 +96,19 @@ namespace UnityEngine
             Send(b, "OnEnable");
         }
 
+        static void Begin(MonoBehaviour b)
+        {
+            Ready(b);
+            if (b.started) return;
+            b.started = true;
+            Send(b, "Start");
+        }
+
         static void Step(string message)
         {
             foreach (var b in Live(objects))
             {
-                Ready(b);
-                if (!b.started)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
+                Begin(b);
                 Send(b, message);
             }
         }

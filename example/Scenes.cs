@@ -1,0 +1,58 @@
+// The scenes of the build list, built as the editor would: objects, components and inspector values.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static readonly (string, Action)[] BuildList =
+    {
+        ("ZTANK/Scenes/Home", () => Camera()),
+        ("ZTANK/Scenes/Shop", Shop),
+    };
+
+    static readonly string[] Tanks = { "Topo", "Crab", "Speedy Gonzales", "Rex" };
+
+    static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var g = new GameObject(name);
+        g.transform.parent = parent;
+        g.transform.localPosition = new Vector3(x, y, z);
+        return g;
+    }
+
+    static Text Label(string name)
+    {
+        var text = Make(name).AddComponent<Text>();
+        text.text = name.ToUpper();
+        return text;
+    }
+
+    static AudioSource Sound(GameObject g, string clip)
+    {
+        var audio = g.AddComponent<AudioSource>();
+        audio.clip = new AudioClip { name = clip };
+        return audio;
+    }
+
+    static GameObject Camera()
+    {
+        var camera = Make("Main Camera");
+        camera.tag = "MainCamera";
+        return camera;
+    }
+
+    static void Shop()
+    {
+        Camera();
+        var shop = Make("Carousel").AddComponent<RotateSelectAll>();
+        float[] spots = { 0, 5, 0, -5 };
+        shop.play1 = Tanks.Select((name, i) => Make(name, null, spots[i], 0, spots[(i + 1) % 4])).ToArray();
+        foreach (var tank in shop.play1) tank.AddComponent<RotateSelect>();
+        (shop.nametank, shop.cost, shop.gold, shop.inftec) = (Label("Name"), Label("Cost"), Label("Gold"), Label("Specs"));
+        (shop.nexta, shop.preva, shop.selec, shop.shure) = (Make("Next"), Make("Back"), Make("Select"), Make("Confirm"));
+        shop.shure.SetActive(false);
+        (shop.cosTopo, shop.cosCrab, shop.cosSG, shop.cosRex) = (600, 900, 1200, 2000);
+        shop.efectos = Sound(Make("Effects"), "confirm");
+        shop.music = Sound(Make("Music"), "music");
+    }
+}
