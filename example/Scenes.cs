@@ -8,6 +8,8 @@ public static class Scenes
     {
         ("ZTANK/Scenes/Home", () => Camera()),
         ("ZTANK/Scenes/Shop", Shop),
+        ("ZTANK/Scenes/Select_SC_01", Stage),
+        ("ZTANK/Scenes/Select_SC_02", Stage),
     };
 
     static readonly string[] Tanks = { "Topo", "Crab", "Speedy Gonzales", "Rex" };
@@ -54,5 +56,34 @@ public static class Scenes
         (shop.cosTopo, shop.cosCrab, shop.cosSG, shop.cosRex) = (600, 900, 1200, 2000);
         shop.efectos = Sound(Make("Effects"), "confirm");
         shop.music = Sound(Make("Music"), "music");
+    }
+
+    static void Stage()
+    {
+        var camera = Camera();
+        var spawn = camera.AddComponent<MasterSpawn>();
+        spawn.bonusplay = camera.AddComponent<AudioSource>();
+        (spawn.audiobonus, spawn.audioGO) = (new AudioClip { name = "bonus" }, new AudioClip { name = "gameover" });
+        spawn.origin = Make("Origin", null, 2, 0, 3).transform;
+        (spawn.stageUI, spawn.gold) = (Label("Stage"), Label("Gold"));
+        (spawn.numEnemys, spawn.bonus) = (3, 40);
+        spawn.players = Tanks.Select(Tank).ToArray();
+        Make("Smoke").AddComponent<SelftDestroy>().time = 3;
+    }
+
+    /// <summary>A prefab: kept inactive, spawned by MasterSpawn.</summary>
+    static GameObject Tank(string name)
+    {
+        var tank = Make(name);
+        tank.SetActive(false);
+        tank.AddComponent<BoxCollider>();
+        var health = tank.AddComponent<PlayerHealth>();
+        health.m_Slider = Make("Health", tank.transform, 0, 2, 0).AddComponent<Slider>();
+        health.explosionParticles = Make("Explosion", tank.transform).AddComponent<ParticleSystem>();
+        health.explosionParticles.main.duration = 1;
+        var turret = Make("Turret", tank.transform, 0, 1, 0);
+        turret.AddComponent<RotTurret>();
+        Make("Muzzle", turret.transform, 0, 0, 1).AddComponent<RotaFire>();
+        return tank;
     }
 }

@@ -61,8 +61,19 @@ public class ShopTests : Play
         Assert.Equal((false, true), (Shown("Confirm"), Shown("Select")));
     }
 
+    [Fact]
+    public void SelectingAnOwnedTankSavesItsIndexAndLoadsTheStage()
+    {
+        Do("pref Crab 1", "load 1", "call Carousel Next");
+        Assert.Equal("READY", Text("Cost"));
+        Do("call Carousel Select");
+        Assert.Equal((2, 1), (Scene, Pref("tanques")));
+        Assert.True(Shown("Crab(Clone)"));
+    }
+
     [Theory]
     [InlineData(1)]
+    [InlineData(2)]
     public void EscapeGoesHome(int scene)
     {
         Do($"load {scene}", "key Escape");
