@@ -47,8 +47,7 @@ public class Playing : MonoBehaviour
 
         }
 
-		// This local holds the saved sound setting. Son toggles the field of the same name
-		// instead.
+		// This local holds the saved sound setting; the field of the same name keeps it for Son.
 		int soni = PlayerPrefs.GetInt ("Sound", 1);
         tomAudio = GetComponent<AudioSource>();
 		estado = "push1";
@@ -64,6 +63,7 @@ public class Playing : MonoBehaviour
 			tomAudio.enabled = false;
 			imagsound.GetComponent<Toggle> ().isOn = false;
 		}
+		this.soni = soni == 1;
 
 		// Difficulty 1, 2 and 3 show an opened card for 2, 1 and 0.5 seconds. Other values keep 2.
 		int dif = PlayerPrefs.GetInt ("Difi",1);
