@@ -10,6 +10,9 @@ public static class Scenes
         ("ZTANK/Scenes/Shop", Shop),
         ("ZTANK/Scenes/Select_SC_01", Stage),
         ("ZTANK/Scenes/Select_SC_02", Stage),
+        ("ZTANK/Scenes/Memory_01", () => Memory(2)),
+        ("ZTANK/Scenes/Memory_02", () => Memory(3)),
+        ("ZTANK/Scenes/End", () => Camera()),
     };
 
     static readonly string[] Tanks = { "Topo", "Crab", "Speedy Gonzales", "Rex" };
@@ -85,5 +88,31 @@ public static class Scenes
         turret.AddComponent<RotTurret>();
         Make("Muzzle", turret.transform, 0, 0, 1).AddComponent<RotaFire>();
         return tank;
+    }
+
+    /// <summary>A level of the card game with the given number of pairs; cards of a pair share a tag.</summary>
+    static void Memory(int pairs)
+    {
+        var camera = Camera();
+        camera.AddComponent<AudioSource>();
+        var game = camera.AddComponent<Playing>();
+        (game.parsound, game.winsound) = (new AudioClip { name = "pair" }, new AudioClip { name = "win" });
+        game.naipe = Enumerable.Range(0, 2 * pairs).Select(i => Card(i / 2 + 1, i)).ToArray();
+        game.tempo = Make("Tempo");
+        game.acerc = Make("Zoom");
+        game.acerc.AddComponent<Image>().enabled = false;
+        game.imagsound = Make("SoundToggle");
+        game.imagsound.AddComponent<Toggle>();
+    }
+
+    static GameObject Card(int pair, int i)
+    {
+        var card = Make("Card" + (i + 1), null, 2 * i, 0, 0);
+        card.tag = "Pair" + pair;
+        card.AddComponent<PushSelect>().card = card;
+        card.AddComponent<BoxCollider2D>();
+        var face = card.AddComponent<SpriteRenderer>();
+        (face.sprite, face.sortingOrder) = (new Sprite { name = "Face" + pair }, 7);
+        return card;
     }
 }
