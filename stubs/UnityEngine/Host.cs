@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             inFrame = true;
             Step("FixedUpdate");
-            if (pressed && pressed.activeInHierarchy && pressed.components.Exists(c => c is BoxCollider or BoxCollider2D && ((Behaviour)c).enabled))
+            if (pressed && pressed.components.Exists(c => c is BoxCollider or BoxCollider2D && ((Behaviour)c).enabled))
                 foreach (var b in Live(new[] { pressed })) Send(b, "OnMouseDown");
             Step("Update");
             frames++;
