@@ -129,8 +129,8 @@ public class MasterSpawn : MonoBehaviour {
 			PlayerPrefs.SetInt ("Level", activeScene.buildIndex + 1);
 		}
 
-		// A missing Gold key reads as 1 before the bonus is added.
-		int gol = PlayerPrefs.GetInt ("Gold", 1);
+		// A missing Gold key reads as the 1500 starting gold of the tank shop before the bonus is added.
+		int gol = PlayerPrefs.GetInt ("Gold", 1500);
 		gol = gol + bonus;
 		PlayerPrefs.SetInt ("Gold", gol);
 		SceneManager.LoadScene(activeScene.buildIndex + 1);

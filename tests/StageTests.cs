@@ -40,7 +40,7 @@ public class StageTests : Play
         Do("wait 2.32");
         Assert.Equal(2, Scene);
         Do("wait 0.02");
-        Assert.Equal((3, 3, 41), (Scene, Pref("Level"), Pref("Gold")));
+        Assert.Equal((3, 3, 1540), (Scene, Pref("Level"), Pref("Gold")));
     }
 
     [Fact]
