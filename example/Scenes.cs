@@ -70,12 +70,13 @@ public static class Scenes
         spawn.origin = Make("Origin", null, 2, 0, 3).transform;
         (spawn.stageUI, spawn.gold) = (Label("Stage"), Label("Gold"));
         (spawn.numEnemys, spawn.bonus) = (3, 40);
-        spawn.players = Tanks.Select(Tank).ToArray();
+        var target = Make("Target", null, 12, 1, 3).transform;
+        spawn.players = Tanks.Select(name => Tank(name, target)).ToArray();
         Make("Smoke").AddComponent<SelftDestroy>().time = 3;
     }
 
-    /// <summary>A prefab: kept inactive, spawned by MasterSpawn.</summary>
-    static GameObject Tank(string name)
+    /// <summary>A prefab: kept inactive, spawned by MasterSpawn. Its muzzle aims at the target.</summary>
+    static GameObject Tank(string name, Transform target)
     {
         var tank = Make(name);
         tank.SetActive(false);
@@ -86,7 +87,7 @@ public static class Scenes
         health.explosionParticles.main.duration = 1;
         var turret = Make("Turret", tank.transform, 0, 1, 0);
         turret.AddComponent<RotTurret>();
-        Make("Muzzle", turret.transform, 0, 0, 1).AddComponent<RotaFire>();
+        Make("Muzzle", turret.transform, 0, 0, 1).AddComponent<RotaFire>().postem = target;
         return tank;
     }
 

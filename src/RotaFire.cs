@@ -3,7 +3,8 @@ using UnityEngine;
 public class RotaFire : MonoBehaviour {
 
     private float dist;
-    private Transform postem;
+    // The object to aim at, set in the scene.
+    public Transform postem;
 
 	void Start () {
 	
@@ -12,8 +13,6 @@ public class RotaFire : MonoBehaviour {
     void Update()
     {
         transform.LookAt(postem);
-        // posição temporária para apontar para objeto no mesmo plano
-        postem = transform;
     }
 
 

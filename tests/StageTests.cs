@@ -74,7 +74,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void TurretTurnsTowardTheStickOutsideTheDeadZoneWithItsMuzzle()
+    public void TurretTurnsTowardTheStickOutsideTheDeadZoneWhileItsMuzzleAimsAtTheTarget()
     {
         Do("load 2", "axis Horizontal Turret 0.05", "axis Vertical Turret -0.05", "wait 0.1");
         Assert.Equal(0, Turn("Turret"));
@@ -82,7 +82,7 @@ public class StageTests : Play
         Assert.InRange(Turn("Turret"), 356, 357);
         Do("wait 5");
         Assert.Equal(270, Turn("Turret"), 1);
-        Assert.Equal(0, Turn("Muzzle") - Turn("Turret"), 1);
+        Assert.Equal(90, Turn("Muzzle"), 1);
     }
 
     [Fact]
