@@ -42,7 +42,7 @@ public class PlayerHealth : MonoBehaviour
         if (m_Slider) m_Slider.value = m_CurrentHealth;
 
         // Anything below 1 counts as dead, so 0.5 health left already triggers death.
-        if (m_CurrentHealth < 1)
+        if (m_CurrentHealth < 1 && !m_Dead)
         {
             OnDeath();
         }
@@ -50,6 +50,7 @@ public class PlayerHealth : MonoBehaviour
 
     void OnDeath()
     {
+        m_Dead = true;
 
         spawn.diedP = true;
 
