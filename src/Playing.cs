@@ -47,23 +47,23 @@ public class Playing : MonoBehaviour
 
         }
 
-		// This local holds the saved sound setting; the field of the same name keeps it for Son.
-		int soni = PlayerPrefs.GetInt ("Sound", 1);
+		// The saved sound setting; the soni field keeps it for Son.
+		int sound = PlayerPrefs.GetInt ("Sound", 1);
         tomAudio = GetComponent<AudioSource>();
 		estado = "push1";
 
-		if (soni == 1) {
+		if (sound == 1) {
 
 			imagsound.GetComponent<Toggle> ().isOn = true;
 			tomAudio.enabled = true;
 		}
 
-		if (soni == 0) {
+		if (sound == 0) {
 
 			tomAudio.enabled = false;
 			imagsound.GetComponent<Toggle> ().isOn = false;
 		}
-		this.soni = soni == 1;
+		soni = sound == 1;
 
 		// Difficulty 1, 2 and 3 show an opened card for 2, 1 and 0.5 seconds. Other values keep 2.
 		int dif = PlayerPrefs.GetInt ("Difi",1);
