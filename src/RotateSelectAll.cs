@@ -216,7 +216,7 @@ public class RotateSelectAll : MonoBehaviour
 
             case 4:
 
-			int r = PlayerPrefs.GetInt ("Rex");
+			int rex = PlayerPrefs.GetInt ("Rex");
 
 			for (int i = 0; i < play1.Length ; i++)
 			{
@@ -227,20 +227,20 @@ public class RotateSelectAll : MonoBehaviour
 			angle = 270;
 			nametank.text = "TANK REX";
 
-			if (r == 0 && yourGold >= cosRex) {
+			if (rex == 0 && yourGold >= cosRex) {
 
 				cost.text = "COST: " + cosRex.ToString() + " G";
 				moneybuy = 0;
 
 			}
 
-			if (r == 1 ) {
+			if (rex == 1 ) {
 
 				cost.text = "READY";
 				moneybuy = 1;
 
 			}
-			if (r == 0 && yourGold < cosRex) {
+			if (rex == 0 && yourGold < cosRex) {
 
 				cost.text = "COST: " + cosRex.ToString() + " G YOUR NEED MORE GOLD";
 				moneybuy = 2;
