@@ -80,7 +80,7 @@ public class MasterSpawn : MonoBehaviour {
 
 
 	void Spawn () {
-		GameObject pl = Instantiate (players[play],new Vector3 (origin.position.x,origin.position.y + ajus,origin.position.z),origin.rotation);
+		Instantiate (players[play],new Vector3 (origin.position.x,origin.position.y + ajus,origin.position.z),origin.rotation);
 	}
 
 	public void Chekin() {
